@@ -54,6 +54,7 @@ namespace WebConsumer.Extention_Code
                 {
                     // Ok, now we can see the access token
                     page.SetAccessToken(response.Headers[accessTokenKey]);
+                    response.Close();
                 }
             }
             catch (WebException e)
