@@ -114,6 +114,7 @@ namespace WebConsumer
                     HttpWebResponse dotdropResponse = (HttpWebResponse)webEx.Response;
                     StreamReader dotdropStream = new StreamReader(dotdropResponse.GetResponseStream());
                     FailureText.Text = HttpUtility.HtmlEncode(webEx.Message + " " + webEx.StackTrace + " " + dotdropStream.ReadToEnd());
+                    dotdropResponse.Close();
                     uxInfoPanel.Visible = false;
                 }
                 else
@@ -224,7 +225,6 @@ namespace WebConsumer
                 // Handle to see if there is a web response
                 if (webEx.Response != null)
                 {
-                    // The error response is disposed here, unlike in LoadClass.
                     using (HttpWebResponse dotdropResponse = (HttpWebResponse)webEx.Response)
                     {
                         StreamReader dotdropStream = new StreamReader(dotdropResponse.GetResponseStream());

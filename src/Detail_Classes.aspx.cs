@@ -145,6 +145,43 @@ namespace WebConsumer
 
                     ElteroPageExtensions.TraceError(this, webException, "Detail Classes");
                 }
+                webRequest = (HttpWebRequest)WebRequest.Create(fees);
+                webRequest.Headers.Add("eltero_accesstoken", this.GetAccessToken());
+                webRequest.Timeout = int.MaxValue;
+                webRequest.Accept = "application/json";
+
+                try
+                {
+                    this.TraceInfo("Getting fees of class #" + Request.QueryString["classid"], "Detail Classes");
+                    Stopwatch stopwatch = Stopwatch.StartNew();
+
+                    using (var response = (HttpWebResponse)webRequest.GetResponse())
+                    {
+                        stopwatch.Stop();
+                        this.TraceInfo(string.Format("Detail Classes - Fees: Time elapsed = {0}.", stopwatch.Elapsed), "Detail Classes");
+                        using (var reader = new StreamReader(response.GetResponseStream()))
+                        using (var jReader = new JsonTextReader(reader))
+                        {
+                            uxFeesGridView.DataSource = new JsonSerializer().Deserialize<ClassFee[]>(jReader);
+                            uxFeesGridView.DataBind();
+                        }
+                    }
+                }
+                catch (WebException webException)
+                {
+                    if (webException.Response != null)
+                    {
+                        using (var response = (HttpWebResponse)webException.Response)
+                        using (var reader = new StreamReader(response.GetResponseStream()))
+                        {
+                            FailureText.Text = webException.Message + " " + webException.StackTrace + " " + reader.ReadToEnd();
+                            uxInfoPanel.Visible = false;
+                        }
+                    }
+                    else FailureText.Text = webException.Message + " " + webException.StackTrace;
+
+                    ElteroPageExtensions.TraceError(this, webException, "Detail Classes");
+                }
                
             }
             else

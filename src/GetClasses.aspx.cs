@@ -86,8 +86,6 @@ namespace WebConsumer
                 try
                 {
                     Stopwatch sw = Stopwatch.StartNew();
-                    // This response is not disposed, so the connection is released only on
-                    // collection.
                     HttpWebResponse dotdropResponse = (HttpWebResponse)dotdropRequest.GetResponse();
                     sw.Stop();
                     // Pre-increments the shared counter, so the first click logs 1.
@@ -108,6 +106,7 @@ namespace WebConsumer
 
                         uxClassesGridView.DataSource = classesList;
                         uxClassesGridView.DataBind();
+                        dotdropResponse.Close();
                     }
                 }
                 catch (WebException webEx)
@@ -117,6 +116,7 @@ namespace WebConsumer
                         HttpWebResponse dotdropResponse = (HttpWebResponse)webEx.Response;
                         StreamReader dotdropStream = new StreamReader(dotdropResponse.GetResponseStream());
                         FailureText.Text = HttpUtility.HtmlEncode(webEx.Message + " " + webEx.StackTrace + " " + dotdropStream.ReadToEnd());
+                        dotdropResponse.Close();
                     }
                     else
                     {
