@@ -98,6 +98,7 @@ namespace WebConsumer
                     StreamReader reader = new StreamReader(errorResponse.GetResponseStream());
                     FailureText.Text = ex.Message + " " + ex.StackTrace + " " +
                                                  reader.ReadToEnd();
+                    errorResponse.Close();
                     uxInfoPanel.Visible = false;
                 }
                 else

@@ -87,6 +87,7 @@ namespace WebConsumer
 
                     uxInvoicesGridView.DataSource = invoices;
                     uxInvoicesGridView.DataBind();
+                    response.Close();
                 }
                 catch (WebException ex)
                 {
@@ -96,6 +97,7 @@ namespace WebConsumer
                         StreamReader reader = new StreamReader(errorResponse.GetResponseStream());
                         FailureText.Text = ex.Message + " " + ex.StackTrace + " " +
                                                      reader.ReadToEnd();
+                        errorResponse.Close();
                     }
                     else
                     {
