@@ -69,8 +69,10 @@ string? Text(JsonNode? node) => node?.ToString();
 
 JsonNode? Find(string table, string key, string id) => Rows(table).FirstOrDefault(r => Text(r![key]) == id);
 
+IEnumerable<JsonNode> Belonging(string table, string key, string id) => Rows(table).Where(r => Text(r![key]) == id)!;
+
 JsonArray Children(string table, string key, string id) =>
-    new(Rows(table).Where(r => Text(r![key]) == id).Select(r => r!.DeepClone()).ToArray());
+    new(Belonging(table, key, id).Select(r => r.DeepClone()).ToArray());
 
 // What a class or an invoice looks like to a caller: counts taken from the rows that belong to it,
 // and the course id kept for the filter left out.
@@ -83,7 +85,7 @@ JsonObject Shape(JsonNode row, string key, params (string Table, string Count)[]
 {
     var shaped = row.DeepClone().AsObject();
     shaped.Remove("CourseId");
-    foreach (var (table, count) in counts) shaped[count] = Children(table, key, Text(row[key])!).Count;
+    foreach (var (table, count) in counts) shaped[count] = Belonging(table, key, Text(row[key])!).Count();
     return shaped;
 }
 

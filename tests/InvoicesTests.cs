@@ -1,3 +1,5 @@
+using System.Globalization;
+
 namespace WebConsumer.Tests;
 
 public class InvoicesTests
@@ -36,7 +38,7 @@ public class InvoicesTests
         await site.Get("Get_Invoices.aspx");
         await site.Click("uxGetInvoicesButton", ("uxAccountIdTextBox", "900"));
         var row = Assert.Single(site.Rows("uxInvoicesGridView"));
-        Assert.Equal(["900", DateTime.Today.ToString("M/d/yyyy"), "OPEN", "$42.50"], row[AccountID..(Total + 1)]);
+        Assert.Equal(["900", DateTime.Today.ToString("M/d/yyyy", CultureInfo.InvariantCulture), "OPEN", "$42.50"], row[AccountID..(Total + 1)]);
     }
 
     [Fact]
