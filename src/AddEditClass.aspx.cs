@@ -199,16 +199,14 @@ namespace WebConsumer
             dotdropRequest.Method = restOperation;
             dotdropRequest.ContentType = "application/json;charset=utf-8";
 
-            // The body is written before the try block, so a connection failure here is not caught
-            // by the WebException handler below.
-            using (StreamWriter streamWriter = new StreamWriter(dotdropRequest.GetRequestStream()))
-            {
-                JsonSerializer js = new JsonSerializer();
-                js.Serialize(streamWriter, myClass);
-            }
-
             try
             {
+                using (StreamWriter streamWriter = new StreamWriter(dotdropRequest.GetRequestStream()))
+                {
+                    JsonSerializer js = new JsonSerializer();
+                    js.Serialize(streamWriter, myClass);
+                }
+
                 Stopwatch sw = Stopwatch.StartNew();
                 using (HttpWebResponse dotdropResponse = (HttpWebResponse)dotdropRequest.GetResponse())
                 {

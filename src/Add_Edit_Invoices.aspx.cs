@@ -96,13 +96,13 @@ namespace WebConsumer
                 {
                     HttpWebResponse errorResponse = (HttpWebResponse)ex.Response;
                     StreamReader reader = new StreamReader(errorResponse.GetResponseStream());
-                    FailureText.Text = ex.Message + " " + ex.StackTrace + " " +
-                                                 reader.ReadToEnd();
+                    FailureText.Text = HttpUtility.HtmlEncode(ex.Message + " " + ex.StackTrace + " " +
+                                                 reader.ReadToEnd());
                     errorResponse.Close();
                     uxInfoPanel.Visible = false;
                 }
                 else
-                    FailureText.Text = ex.Message + " " + ex.StackTrace;
+                    FailureText.Text = HttpUtility.HtmlEncode(ex.Message + " " + ex.StackTrace);
 
                 /*
                  * AJ-FAILING-REQUEST - Invoice - Failed GET through HttpWebRequest.GetResponse
@@ -197,16 +197,16 @@ namespace WebConsumer
             request1.Method = method;
             request1.ContentType = "application/json;charset=utf-8";
 
-            //Write
-            using (StreamWriter writer = new StreamWriter( request1.GetRequestStream() ))
-            {
-                JsonSerializer serializer = new JsonSerializer();
-                serializer.Serialize(writer, invoiceToSave);
-            }
-
-            //Response
             try
             {
+                //Write
+                using (StreamWriter writer = new StreamWriter( request1.GetRequestStream() ))
+                {
+                    JsonSerializer serializer = new JsonSerializer();
+                    serializer.Serialize(writer, invoiceToSave);
+                }
+
+                //Response
                 Stopwatch watch = Stopwatch.StartNew();
                 using (HttpWebResponse response = (HttpWebResponse)request1.GetResponse())
                 {
@@ -227,13 +227,13 @@ namespace WebConsumer
                     using (HttpWebResponse errorResponse = (HttpWebResponse)ex.Response)
                     {
                         StreamReader reader = new StreamReader(errorResponse.GetResponseStream());
-                        FailureText.Text = ex.Message + " " + ex.StackTrace + " " +
-                                                     reader.ReadToEnd();
+                        FailureText.Text = HttpUtility.HtmlEncode(ex.Message + " " + ex.StackTrace + " " +
+                                                     reader.ReadToEnd());
                     }
                 }
                 else
                 {
-                    FailureText.Text = ex.Message + " " + ex.StackTrace;
+                    FailureText.Text = HttpUtility.HtmlEncode(ex.Message + " " + ex.StackTrace);
                 }
 
                 /*

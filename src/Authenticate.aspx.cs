@@ -50,6 +50,10 @@ namespace WebConsumer
             this.failureSpan.Style.Add("color", "Black");
             this.ClearAccessToken();
             this.LinkButton1.Visible = false; 
+            this.uxInvoicesPanel.Visible = true;
+            this.uxInvoicesPanel.Enabled = true;
+            this.SubmitButton.Visible = true;
+            this.SubmitButton.Enabled = true;
         }
     }
 }

@@ -88,12 +88,12 @@ namespace WebConsumer
                         using (var response = (HttpWebResponse)webException.Response)
                         using (var reader = new StreamReader(response.GetResponseStream()))
                         {
-                            FailureText.Text = webException.Message + " " + webException.StackTrace + " " + reader.ReadToEnd();
+                            FailureText.Text = HttpUtility.HtmlEncode(webException.Message + " " + webException.StackTrace + " " + reader.ReadToEnd());
                             uxInfoPanel.Visible = false;
                         }
 
                     }
-                    else FailureText.Text = webException.Message + " " + webException.StackTrace;
+                    else FailureText.Text = HttpUtility.HtmlEncode(webException.Message + " " + webException.StackTrace);
 
                     ElteroPageExtensions.TraceError(this, webException, "Detail Classes");
                     return;
@@ -136,12 +136,12 @@ namespace WebConsumer
                         using (var response = (HttpWebResponse)webException.Response)
                         using (var reader = new StreamReader(response.GetResponseStream()))
                         {
-                            FailureText.Text = webException.Message + " " + webException.StackTrace + " " + reader.ReadToEnd();
+                            FailureText.Text = HttpUtility.HtmlEncode(webException.Message + " " + webException.StackTrace + " " + reader.ReadToEnd());
                             uxInfoPanel.Visible = false;
                         }
 
                     }
-                    else FailureText.Text = webException.Message + " " + webException.StackTrace;
+                    else FailureText.Text = HttpUtility.HtmlEncode(webException.Message + " " + webException.StackTrace);
 
                     ElteroPageExtensions.TraceError(this, webException, "Detail Classes");
                 }
@@ -174,11 +174,11 @@ namespace WebConsumer
                         using (var response = (HttpWebResponse)webException.Response)
                         using (var reader = new StreamReader(response.GetResponseStream()))
                         {
-                            FailureText.Text = webException.Message + " " + webException.StackTrace + " " + reader.ReadToEnd();
+                            FailureText.Text = HttpUtility.HtmlEncode(webException.Message + " " + webException.StackTrace + " " + reader.ReadToEnd());
                             uxInfoPanel.Visible = false;
                         }
                     }
-                    else FailureText.Text = webException.Message + " " + webException.StackTrace;
+                    else FailureText.Text = HttpUtility.HtmlEncode(webException.Message + " " + webException.StackTrace);
 
                     ElteroPageExtensions.TraceError(this, webException, "Detail Classes");
                 }

@@ -95,13 +95,13 @@ namespace WebConsumer
                         using (HttpWebResponse errorResponse = (HttpWebResponse)ex.Response)
                         {
                             StreamReader reader = new StreamReader(errorResponse.GetResponseStream());
-                            FailureText.Text = ex.Message + " " + ex.StackTrace + " " +
-                                                         reader.ReadToEnd();
+                            FailureText.Text = HttpUtility.HtmlEncode(ex.Message + " " + ex.StackTrace + " " +
+                                                         reader.ReadToEnd());
                             uxInfoPanel.Visible = false;
                         }
                     }
                     else
-                        FailureText.Text = ex.Message + " " + ex.StackTrace;
+                        FailureText.Text = HttpUtility.HtmlEncode(ex.Message + " " + ex.StackTrace);
 
                     /*
                      * AJ-FAILING-REQUEST - Invoice - Failed GET through HttpWebRequest.GetResponse
@@ -149,13 +149,13 @@ namespace WebConsumer
                         using (HttpWebResponse errorResponse = (HttpWebResponse)ex.Response)
                         {
                             StreamReader reader = new StreamReader(errorResponse.GetResponseStream());
-                            FailureText.Text = ex.Message + " " + ex.StackTrace + " " +
-                                                         reader.ReadToEnd();
+                            FailureText.Text = HttpUtility.HtmlEncode(ex.Message + " " + ex.StackTrace + " " +
+                                                         reader.ReadToEnd());
                             uxInfoPanel.Visible = false;
                         }
                     }
                     else
-                        FailureText.Text = ex.Message + " " + ex.StackTrace;
+                        FailureText.Text = HttpUtility.HtmlEncode(ex.Message + " " + ex.StackTrace);
 
                     /*
                      * AJ-FAILING-REQUEST - Invoice - Failed GET through HttpWebRequest.GetResponse
@@ -203,13 +203,13 @@ namespace WebConsumer
                         using (HttpWebResponse errorResponse = (HttpWebResponse)ex.Response)
                         {
                             StreamReader reader = new StreamReader(errorResponse.GetResponseStream());
-                            FailureText.Text = ex.Message + " " + ex.StackTrace + " " +
-                                                         reader.ReadToEnd();
+                            FailureText.Text = HttpUtility.HtmlEncode(ex.Message + " " + ex.StackTrace + " " +
+                                                         reader.ReadToEnd());
                             uxInfoPanel.Visible = false;
                         }
                     }
                     else
-                        FailureText.Text = ex.Message + " " + ex.StackTrace;
+                        FailureText.Text = HttpUtility.HtmlEncode(ex.Message + " " + ex.StackTrace);
 
                     /*
                      * AJ-FAILING-REQUEST - Invoice - Failed GET through HttpWebRequest.GetResponse

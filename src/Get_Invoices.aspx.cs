@@ -95,13 +95,13 @@ namespace WebConsumer
                     {
                         HttpWebResponse errorResponse = (HttpWebResponse)ex.Response;
                         StreamReader reader = new StreamReader(errorResponse.GetResponseStream());
-                        FailureText.Text = ex.Message + " " + ex.StackTrace + " " +
-                                                     reader.ReadToEnd();
+                        FailureText.Text = HttpUtility.HtmlEncode(ex.Message + " " + ex.StackTrace + " " +
+                                                     reader.ReadToEnd());
                         errorResponse.Close();
                     }
                     else
                     {
-                        FailureText.Text = ex.Message + " " + ex.StackTrace;
+                        FailureText.Text = HttpUtility.HtmlEncode(ex.Message + " " + ex.StackTrace);
                     }
 
                     /*

@@ -71,6 +71,7 @@ public class ClassesTests
 
         await site.Get("DetailClasses.aspx?classid=99");
         Assert.EndsWith("Class 99 was not found.", site.Message);
+        Assert.True(site.MessageIsText);
         Assert.Null(site.Label("uxIDLabel"));
     }
 

@@ -80,5 +80,13 @@ public class InvoicesTests
         await site.Get("DetailInvoices.aspx?invoiceid=x");
         Assert.Equal("The invoice id doesn't have the right format.", site.Message);
         Assert.Null(site.Label("uxIDLabel"));
+
+        await site.Get("AddEditInvoice.aspx?invoiceid=99");
+        Assert.EndsWith("Invoice 99 was not found.", site.Message);
+        Assert.True(site.MessageIsText);
+
+        await site.Get("DetailInvoices.aspx?invoiceid=99");
+        Assert.EndsWith("Invoice 99 was not found.", site.Message);
+        Assert.True(site.MessageIsText);
     }
 }

@@ -47,6 +47,9 @@ public sealed class SiteClient : IDisposable
     public string Message => Decode(Regex.Match(Html, "id=\"ctl00_MainContent_failureSpan\"[^>]*>(.*?)</span>",
         RegexOptions.Singleline).Groups[1].Value);
 
+    /// <summary>Whether the page's message is shown as text alone, with no markup of its own.</summary>
+    public bool MessageIsText => Regex.IsMatch(Html, "id=\"ctl00_MainContent_failureSpan\"[^>]*>[^<]*</span>");
+
     /// <summary>The text of a label, or null when the page doesn't show it.</summary>
     public string? Label(string id)
     {
